@@ -63,8 +63,9 @@ namespace BallGame {
 			// comes from TickCount.
 			Thread.Sleep(15);
 
-			//und wieder malen
-			this.Invalidate();
+			//und wieder malen, solange kein Dialog (z.B. Highscores) davor liegt: unter Mono käme
+			//dieser sonst nie zum Zeichnen. Schließt er sich, malt das Freilegen hier weiter.
+			if (Form.ActiveForm == this) this.Invalidate();
 		}
 
 

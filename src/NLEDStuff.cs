@@ -4,6 +4,7 @@ using System.Threading;
 
 namespace BallGame
 {
+    [StructLayout(LayoutKind.Sequential)]
     class NLED_SETTINGS_INFO
     {
 	    public uint LedNum;
@@ -15,10 +16,14 @@ namespace BallGame
 	    public Int32 MetaCycleOff;  // off period per meta cycle, 0=use driver default  
     }
 
+    [StructLayout(LayoutKind.Sequential)]
     class NLED_COUNT_INFO
     {
         public Int32 cLeds;
     }
+
+    // NLED states as NLED_SETTINGS_INFO.OffOnBlink takes them (NLED_OFF = 0, NLED_ON = 1).
+    enum Status { OFF = 0, ON = 1 }
 
     static class Vibration
     {

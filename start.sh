@@ -5,7 +5,7 @@
 set -e
 top=$(cd "$(dirname "$0")" && pwd)
 make -s -C "$top/stubs"
-dotnet build -nologo -v q "$top/src" >/dev/null
+dotnet build -nologo -v q "$top/src"
 python3 "$top/stubs/hsserver.py" "${HS_PORT:-8089}" >/dev/null &
 server=$!
 trap 'kill $server' EXIT

@@ -63,9 +63,9 @@ namespace BallGame {
 			// comes from TickCount.
 			Thread.Sleep(15);
 
-			//und wieder malen, solange kein Dialog (z.B. Highscores) davor liegt: unter Mono käme
-			//dieser sonst nie zum Zeichnen. Schließt er sich, malt das Freilegen hier weiter.
-			if (Form.ActiveForm == this) this.Invalidate();
+			//und wieder malen, solange kein anderes Fenster (z.B. Highscores) aktiv ist: unter Mono
+			//käme es sonst nie zum Zeichnen. Schließt es sich, malt das Freilegen hier weiter.
+			if (Form.ActiveForm == null || Form.ActiveForm == this) this.Invalidate();
 		}
 
 

@@ -40,6 +40,9 @@ namespace BallGame
 
             if (progress >= 100)
             {
+                // Hidden, the loading screen is never painted again behind the menu, which would
+                // open a second menu from here.
+                Hide();
                 Menu m = new Menu();
                 m.ShowDialog();
                 Close();

@@ -181,7 +181,8 @@ namespace BallGame
             {
                 Vibration.vibrate();
 
-                Application.Exit();
+                // Closing the menu ends the program: Loader and then Nag close behind it. Under
+                // Mono, Application.Exit() here would leave the Loader's dialog loop waiting.
                 Close();
             }
 

@@ -32,6 +32,14 @@ namespace BallGame.Tests
             game.update(100000);
         }
 
+        // Four of a colour in the top row and a fifth that moving from (4, 5) to (4, 0) joins to them.
+        static void layGroupOfFive(Game game, int color)
+        {
+            for (int x = 0; x < 4; x++)
+                game.board[x, 0] = color;
+            game.board[4, 5] = color;
+        }
+
         static int count(Game game, int value)
         {
             int n = 0;
@@ -78,9 +86,7 @@ namespace BallGame.Tests
         public void GroupOfFivePopsAndScores()
         {
             Game game = emptyGame();
-            for (int x = 0; x < 4; x++)
-                game.board[x, 0] = 2;
-            game.board[4, 5] = 2;
+            layGroupOfFive(game, 2);
 
             move(game, 4, 5, 4, 0);
 
@@ -95,11 +101,8 @@ namespace BallGame.Tests
         public void JokerCompletesAGroupButJokersAloneDoNotPop()
         {
             Game game = emptyGame();
-            game.board[0, 0] = 3;
+            layGroupOfFive(game, 3);
             game.board[1, 0] = 5;
-            game.board[2, 0] = 3;
-            game.board[3, 0] = 3;
-            game.board[4, 5] = 3;
             for (int x = 0; x < 5; x++)
                 game.board[x, 9] = 5;
 
@@ -114,11 +117,8 @@ namespace BallGame.Tests
         public void X2InAGroupDoublesTheMultiplicator()
         {
             Game game = emptyGame();
-            game.board[0, 0] = 1;
+            layGroupOfFive(game, 1);
             game.board[1, 0] = 8;
-            game.board[2, 0] = 1;
-            game.board[3, 0] = 1;
-            game.board[4, 5] = 1;
 
             move(game, 4, 5, 4, 0);
 
@@ -133,10 +133,7 @@ namespace BallGame.Tests
             game.board[0, 1] = 6;
             for (int round = 0; round < 2; round++)
             {
-                for (int x = 0; x < 4; x++)
-                    game.board[x, 0] = 4;
-                game.board[4, 5] = 4;
-
+                layGroupOfFive(game, 4);
                 move(game, 4, 5, 4, 0);
 
                 Assert.Equal(round == 0 ? 7 : 0, game.board[0, 1]);

@@ -49,6 +49,7 @@ namespace BallGame
             {
                 NameEntry ne = new NameEntry();
                 ne.ShowDialog();
+                ne.Dispose();
             }
         }
 
@@ -174,7 +175,10 @@ namespace BallGame
             if (e.X > 2 && e.X < 288 && e.Y > 9 && e.Y < 63)
             {
                 if (loaded && !viewOnly)
+                {
+                    Invalidate();
                     return;
+                }
 
                 Vibration.vibrate();
                 SoundPlayer.play("btn2.wav");
@@ -194,6 +198,7 @@ namespace BallGame
                 catch (Exception)
                 {
                     MessageBox.Show("Bei der Übertragung ist ein Fehler aufgetreten. Besteht eine Internetverbindung?");
+                    Invalidate();
                     return;
                 }
 

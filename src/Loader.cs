@@ -46,6 +46,7 @@ namespace BallGame
                 Menu m = new Menu();
                 m.ShowDialog();
                 Close();
+                return;
             }
 
             g.Clear(Color.Black);
@@ -53,7 +54,8 @@ namespace BallGame
             g.DrawImage(Textures.texLoad1, new Point(40, 360));
             g.DrawImage(Textures.texLoad2, new Rectangle(40, 360, progress * 4, 100), new Rectangle(0, 0, progress * 4, 100), GraphicsUnit.Pixel);
 
-            g.DrawString("(v1.3) Loaded " + progress + "%", new Font(FontFamily.GenericSansSerif, 8, FontStyle.Regular), new SolidBrush(Color.Gray), new RectangleF(5, 5, 200, 100));
+            using (Font font = new Font(FontFamily.GenericSansSerif, 8, FontStyle.Regular))
+                g.DrawString("(v1.3) Loaded " + progress + "%", font, Brushes.Gray, new RectangleF(5, 5, 200, 100));
 
             e.Graphics.DrawImage(canvas, 0, 0);
 

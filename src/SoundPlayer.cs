@@ -25,6 +25,9 @@ namespace BallGame {
 		[DllImport ("coredll.dll")]
 		private static extern int PlaySound(string lpszName, int hModule, int dwFlags);
 
+		//das gerade spielende Sound-Array bleibt angeheftet, bis der nächste Sound es ablöst
+		private static GCHandle playing;
+
 		/// <summary>
 		/// Die WCE Version von Windows arbeitet etwas anders. Hier die Imports aus dem SDF
 		/// </summary>
@@ -56,9 +59,14 @@ namespace BallGame {
 				soundFileStream.Read(sndArray, 0, (int)soundFileStream.Length);
 
 				// SND_ASYNC returns at once, so the game loop keeps running while the sound plays.
+				// The array stays pinned until the next sound has stopped this one.
+				GCHandle handle = GCHandle.Alloc(sndArray, GCHandleType.Pinned);
 				SoundPlayer.WCE_PlaySoundBytes(sndArray, System.IntPtr.Zero, 
 					(int)SoundPlayer.Flags.SND_ASYNC|(int)SoundPlayer.Flags.SND_MEMORY );
+				if (playing.IsAllocated) playing.Free();
+				playing = handle;
 			}
+			soundFileStream?.Close();
 		}
 
 	}

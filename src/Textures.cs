@@ -35,7 +35,7 @@ namespace BallGame
 
         public static Bitmap[] texTut;
 
-        public static int progress = 0;
+        public static volatile int progress = 0;
 
         /// <summary>
         /// Runs on the caller's thread and uses only language-neutral art.

@@ -126,7 +126,7 @@ namespace BallGame
         }
 
 
-        private void Menu_MouseDown_1(object sender, System.Windows.Forms.MouseEventArgs e)
+        private void Highscores_MouseDown(object sender, System.Windows.Forms.MouseEventArgs e)
         {
             if (e.X > 2 && e.X < 288 && e.Y > 9 && e.Y < 63)
             {
@@ -167,7 +167,7 @@ namespace BallGame
             Invalidate();
         }
 
-        private void Menu_MouseUp_1(object sender, System.Windows.Forms.MouseEventArgs e)
+        private void Highscores_MouseUp(object sender, System.Windows.Forms.MouseEventArgs e)
         {
             btn1Down = btn2Down = false;
 
@@ -274,11 +274,11 @@ namespace BallGame
             this.AutoScroll = true;
             this.ClientSize = new Size(240, 320);
             this.Location = new Point(0, 0);
-            this.Name = "Menu";
+            this.Name = "Highscores";
             this.Text = "Highscores";
             this.WindowState = FormWindowState.Maximized;
-            this.MouseUp += new MouseEventHandler(this.Menu_MouseUp_1);
-            this.MouseDown += new MouseEventHandler(this.Menu_MouseDown_1);
+            this.MouseUp += new MouseEventHandler(this.Highscores_MouseUp);
+            this.MouseDown += new MouseEventHandler(this.Highscores_MouseDown);
             this.ResumeLayout(false);
         }
     }

@@ -35,7 +35,7 @@ namespace BallGame
             // 
             // BallGame
             // 
-            this.AutoScaleDimensions = new System.Drawing.SizeF((float)96F, (float)96F);
+            this.AutoScaleDimensions = new System.Drawing.SizeF(96F, 96F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
             this.AutoScroll = true;
             this.BackColor = System.Drawing.SystemColors.Desktop;

@@ -39,7 +39,7 @@ namespace BallGame {
 			base.OnPaint(e);
 
 			int ticker = Environment.TickCount; //Zeit seit dem Start in Millisekunden (1000ms = 1s)
-			float dTime =( (float)(ticker - lastTickCount) );
+			float dTime = ticker - lastTickCount;
 
 			if (dTime > 100) dTime = 100; //begrenzen, falls mal aufgehalten wird
 

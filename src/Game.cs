@@ -128,8 +128,8 @@ namespace BallGame {
 				g.DrawString((Globals.german ? "Kugeln: " : "Balls: ") + stats.poppedBalls, font, brush, 80, 310);
 				g.DrawString((Globals.german ? "Gruppen: " : "Groups: ") + stats.poppedGroups, font, brush, 80, 350);
 
-				if (dialogBtnDown == 1) g.DrawImage(Textures.texBtn1, 80, 420);
-				if (dialogBtnDown == 2) g.DrawImage(Textures.texBtn2, 80, 500);
+				if (dialogBtnDown == 1) g.DrawImage(Textures.texBtnGo1, 80, 420);
+				if (dialogBtnDown == 2) g.DrawImage(Textures.texBtnGo2, 80, 500);
 				if (dialogBtnDown == 3) g.DrawImage(Textures.texBtnGo3, 80, 580);
 			}
 		}

@@ -14,7 +14,7 @@ namespace BallGame
         public static Bitmap[] texBalls;
         public static Bitmap texMarker;
         public static Bitmap texBtnSound, texBtnQuit;
-        public static Bitmap texDialog, texBtn1, texBtn2;
+        public static Bitmap texDialog, texBtnGo1, texBtnGo2;
         public static Bitmap texBackHs;
         public static Bitmap texBtnHs1, texBtnHs2, texBtnHs3, texBtnHs4, texBtnHs5, texBtnHs6;
         public static Bitmap texBackMenu;
@@ -138,8 +138,8 @@ namespace BallGame
 
             progress = 50;
             texDialog = new Bitmap(Textures.loadBitmapFromMemory("gameover.png"));
-            texBtn1 = new Bitmap(Textures.loadBitmapFromMemory("goBtn1.jpg"));
-            texBtn2 = new Bitmap(Textures.loadBitmapFromMemory("goBtn2.jpg"));
+            texBtnGo1 = new Bitmap(Textures.loadBitmapFromMemory("goBtn1.jpg"));
+            texBtnGo2 = new Bitmap(Textures.loadBitmapFromMemory("goBtn2.jpg"));
             texBtnGo3 = new Bitmap(Textures.loadBitmapFromMemory("goBtn3.jpg"));
 
             progress = 58;

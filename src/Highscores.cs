@@ -16,7 +16,7 @@ namespace BallGame
 
         Font font1, font2;
 
-        int viewMode = 0; //0=day, 1=week, 2=month, 3=ever
+        URL_TYPE viewMode = URL_TYPE.DAY;
 
         bool viewOnly = true;
         bool loaded = false;
@@ -97,13 +97,13 @@ namespace BallGame
             {
                 List<Highscore> currentList = null;
 
-                if (viewMode == 0)
+                if (viewMode == URL_TYPE.DAY)
                     currentList = hsDay;
-                else if (viewMode == 1)
+                else if (viewMode == URL_TYPE.WEEK)
                     currentList = hsWeek;
-                else if (viewMode == 2)
+                else if (viewMode == URL_TYPE.MONTH)
                     currentList = hsMonth;
-                else if (viewMode == 3)
+                else if (viewMode == URL_TYPE.ALL)
                     currentList = hsEver;
 
 
@@ -215,7 +215,7 @@ namespace BallGame
 
             if (e.X > 5 && e.X < 236 && e.Y > 670 && e.Y < 736)
             {
-                viewMode = 0;
+                viewMode = URL_TYPE.DAY;
                 Vibration.vibrate();
                 SoundPlayer.play("btn2.wav");
 
@@ -225,7 +225,7 @@ namespace BallGame
 
             if (e.X > 5 && e.X < 236 && e.Y > 736 && e.Y < 792)
             {
-                viewMode = 2;
+                viewMode = URL_TYPE.MONTH;
                 Vibration.vibrate();
                 SoundPlayer.play("btn2.wav");
 
@@ -235,7 +235,7 @@ namespace BallGame
 
             if (e.X > 242 && e.X < 475 && e.Y > 670 && e.Y < 737)
             {
-                viewMode = 1;
+                viewMode = URL_TYPE.WEEK;
                 Vibration.vibrate();
                 SoundPlayer.play("btn2.wav");
 
@@ -245,7 +245,7 @@ namespace BallGame
 
             if (e.X > 242 && e.X < 475 && e.Y > 736 && e.Y < 792)
             {
-                viewMode = 3;
+                viewMode = URL_TYPE.ALL;
                 Vibration.vibrate();
                 SoundPlayer.play("btn2.wav");
 

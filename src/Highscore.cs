@@ -1,8 +1,3 @@
-using System.Windows.Forms;
-
-using System.Drawing.Imaging;
-
-
 namespace BallGame
 {
     class Highscore

@@ -1,9 +1,6 @@
 using System;
 
 using System.Collections.Generic;
-using System.Windows.Forms;
-
-using System.Drawing.Imaging;
 using System.Net;
 using System.IO;
 
